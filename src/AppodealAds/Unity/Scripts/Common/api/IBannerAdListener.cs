@@ -1,0 +1,15 @@
+using AppodealAds.Unity.Api;
+
+namespace AppodealAds.Unity.Common
+{
+    public interface IBannerAdListener
+    {
+        void onBannerLoaded();
+
+        void onBannerFailedToLoad();
+
+        void onBannerShown();
+
+        void onBannerClicked();
+    }
+}

@@ -42,7 +42,7 @@ public static class Program
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#")) continue;
             try { Play(line.Split(' ', StringSplitOptions.RemoveEmptyEntries), output); }
-            catch (FormatException) { output.WriteLine("Bad arguments: " + line); }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is IndexOutOfRangeException) { output.WriteLine("Bad arguments: " + line); }
         }
         return 0;
     }
@@ -91,17 +91,19 @@ public static class Program
         }
     }
 
-    // What a UI button's OnClick does: the public method of the first active component of that type.
-    static void Click(string typeName, string methodName, string argument, TextWriter output)
+    // What a UI button's OnClick does: the public method of the first active component of that type, or of the
+    // object of that name (a button that opens a window calls its SetActive).
+    static void Click(string targetName, string methodName, string argument, TextWriter output)
     {
-        Type type = typeof(GameManager).Assembly.GetType(typeName);
-        if (type == null) { output.WriteLine("No such type: " + typeName); return; }
-        Component target = Engine.Active().SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c));
-        if (target == null) { output.WriteLine("No active " + typeName + " in this scene"); return; }
-        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
+        Type type = typeof(GameManager).Assembly.GetType(targetName);
+        object target = type == null
+            ? Engine.objects.FirstOrDefault(g => g.name == targetName)
+            : Engine.Active().SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c));
+        if (target == null) { output.WriteLine("No active " + targetName + " in this scene"); return; }
+        MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
             .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (argument == null ? 0 : 1));
-        if (method == null) { output.WriteLine("No public method " + typeName + "." + methodName + (argument == null ? "()" : "(arg)")); return; }
-        object[] values = argument == null ? null : new object[] { method.GetParameters()[0].ParameterType == typeof(int) ? int.Parse(argument) : (object)argument };
+        if (method == null) { output.WriteLine("No public method " + targetName + "." + methodName + (argument == null ? "()" : "(arg)")); return; }
+        object[] values = argument == null ? null : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
         try { method.Invoke(target, values); }
         catch (TargetInvocationException e) { Engine.LogException(e.InnerException); }
         Engine.Step();

@@ -34,10 +34,10 @@ static class Scenes
     static T[] Many<T>(int count, Func<int, T> make) => Enumerable.Range(0, count).Select(make).ToArray();
 
     // An Image with a child Text (a price panel, a boost button).
-    static GameObject Panel(string name, Transform parent, float x, float y, bool active = true)
+    static GameObject Panel(string name, Transform parent, float x, float y, string title = "")
     {
-        GameObject panel = Add<Image>(name, parent, x, y, active).gameObject;
-        Add<Text>("Title", panel.transform);
+        GameObject panel = Add<Image>(name, parent, x, y).gameObject;
+        Add<Text>("Title", panel.transform).text = title;
         return panel;
     }
 
@@ -147,10 +147,10 @@ static class Scenes
         shop.am = am;
         Wardrobe(shopWindow, out shop.Accessories, out shop.Pen);
         Transform hatWindow = shop.Had_Window.transform, penWindow = shop.Pen_Window.transform;
-        shop.PanelPriceHat = Many(4, i => Panel("PanelPriceHat" + i, hatWindow, 2 * i - 3, -1));
+        shop.PanelPriceHat = Many(4, i => Panel("PanelPriceHat" + i, hatWindow, 2 * i - 3, -1, new[] { "0", "1000", "2000", "4500" }[i]));
         shop.PanelPriceHatLockLevel = Many(3, i => Add<Image>("PanelPriceHatLockLevel" + (i + 1), hatWindow, 2 * i - 1, -1, false).gameObject);
         shop.PanelPriceHatNoMoney = Many(3, i => Add<Image>("PanelPriceHatNoMoney" + (i + 1), hatWindow, 2 * i - 1, -1, false).gameObject);
-        shop.PanelPricePen = Many(4, i => Panel("PanelPricePen" + i, penWindow, 2 * i - 3, -1));
+        shop.PanelPricePen = Many(4, i => Panel("PanelPricePen" + i, penWindow, 2 * i - 3, -1, new[] { "0", "1300", "2400", "9000" }[i]));
         shop.PanelPricePenLockLevel = Many(3, i => Add<Image>("PanelPricePenLockLevel" + (i + 1), penWindow, 2 * i - 1, -1, false).gameObject);
         shop.PanelPricePenNoMoney = Many(3, i => Add<Image>("PanelPricePenNoMoney" + (i + 1), penWindow, 2 * i - 1, -1, false).gameObject);
 
@@ -158,7 +158,7 @@ static class Scenes
         skills.PriceTitle = Many(4, i => Panel("PriceTitle" + i, skillWindow, 2 * i - 3, -1));
         skills.PriceLockLevel = Many(4, i => Add<Image>("PriceLockLevel" + i, skillWindow, 2 * i - 3, -1, false).gameObject);
         skills.LevelTitle = Many(3, i => Add<Text>("LevelTitle" + i, skillWindow, 2 * i - 2, 3));
-        skills.ExpTitle = Bar("ExpTitle", skillWindow, 0, 2, GlobalData.UpLevelExp);
+        skills.ExpTitle = Bar("ExpTitle", skillWindow, 0, 2, 10);
         skills.Equip = Art("Equip", 1);
         Wardrobe(skillWindow, out skills.Had, out skills.Pen);
     }
@@ -197,12 +197,12 @@ static class Scenes
 
         BuySkillManager buy = Add<BuySkillManager>("BuySkillManager");
         Transform skills = doors.Skills.transform;
-        buy.PriceTitle = Many(4, i => Panel("PriceTitle" + i, skills, 2 * i - 3, -1));
+        buy.PriceTitle = Many(4, i => Panel("PriceTitle" + i, skills, 2 * i - 3, -1, new[] { "500", "1500", "2300", "5000" }[i]));
         buy.PriceLockLevel = Many(4, i => Add<Image>("PriceLockLevel" + i, skills, 2 * i - 3, -1, false).gameObject);
         buy.PriceNoMoney = Many(4, i => Add<Image>("PriceNoMoney" + i, skills, 2 * i - 3, -1, false).gameObject);
         buy.LevelTitle = Many(3, i => Add<Text>("LevelTitle" + i, skills, 2 * i - 2, 3));
         buy.MoneyTitle = Add<Text>("MoneyTitle", canvas, 6, 4);
-        buy.ExpTitle = Bar("ExpTitle", skills, 0, 2, GlobalData.UpLevelExp);
+        buy.ExpTitle = Bar("ExpTitle", skills, 0, 2, 10);
         buy.Equip = Arts("Equip", 2);
         buy.am = Audio();
         Wardrobe(skills, out buy.Had, out buy.Pen);
@@ -253,7 +253,7 @@ static class Scenes
         gm.BossMode = boss;
         gm.PlayerHealth = 10;
 
-        PlayerManager player = Add<PlayerManager>("Player", null, 0, 0.2f);
+        PlayerManager player = Add<PlayerManager>("Player", null, 0, -0.5f);
         player.gameObject.tag = "Player";
         player.gm = gm;
         player.HatSprite = Arts("HatSprite", 4);
@@ -338,7 +338,7 @@ static class Scenes
 
         InterfaceManager face = Add<InterfaceManager>("InterfaceManager", canvas, -5, 4.5f);
         face.PlayerAvatar = Add<Image>("PlayerAvatar", face.transform);
-        face.ExpSlider = Bar("ExpSlider", face.transform, 1, 0, GlobalData.UpLevelExp);
+        face.ExpSlider = Bar("ExpSlider", face.transform, 1, 0, 10);
         face.LevelTitle = Add<Text>("LevelTitle", face.transform, -1, 0);
         face.LevelUpEffect = Effect("LevelUpEffect");
         face.AvatarSprite = Arts("AvatarSprite", 4);

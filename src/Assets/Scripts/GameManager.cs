@@ -382,6 +382,11 @@ public class GameManager : MonoBehaviour
                 }
                 break;
                 //===Frost Volt Button 1===
+
+            //===Shield Button 0===
+            case 0:
+                shield.SetActive(true);
+                break;
         }
     }
     //============================================

@@ -156,8 +156,8 @@ public class BuySkillManager : MonoBehaviour
 
         LevelTitle[2].text = (GlobalData.Level + 1).ToString();
 
-        ExpTitle.value = GlobalData.CurrentExp;
         ExpTitle.maxValue = GlobalData.UpLevelExp;
+        ExpTitle.value = GlobalData.CurrentExp;
     }
 
     public void PlayerManager()

@@ -83,6 +83,7 @@ public static class Program
                 Engine.Step();
                 break;
             case "show":
+                output.WriteLine("== " + Engine.sceneName + " at " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s ==");
                 foreach (GameObject go in Engine.objects.Where(g => g.transform.parent == null).ToList()) Show(go, 0, output);
                 break;
             default:

@@ -215,7 +215,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || (!f.IsPublic && t.Assembly != typeof(Engine).Assembly)) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || (!f.IsPublic && t.Assembly != typeof(Engine).Assembly)) continue;
                     f.SetValue(to, Map(f.GetValue(from), map));
                 }
             }

@@ -115,7 +115,8 @@ public static class Program
         if (!go.activeSelf) return;
         var parts = new List<string> { new string(' ', depth * 2) + go.name + " " + (Vector2)go.transform.position };
         Quaternion q = go.transform.rotation;
-        if (Math.Abs(q.z) > 1e-4) parts.Add("rot=" + (Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.y * q.y + q.z * q.z)) * 180 / Math.PI).ToString("0", CultureInfo.InvariantCulture));
+        double angle = Math.Round(Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.y * q.y + q.z * q.z)) * 180 / Math.PI);
+        if (angle != 0) parts.Add("rot=" + angle);
         foreach (Component c in go.components)
         {
             switch (c)

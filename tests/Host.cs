@@ -17,17 +17,18 @@ static class Host
 
     static object Copy(object value) => value is Array array ? array.Clone() : value;
 
-    public static string[] ToLevel(int level) =>
-        ToMap.Concat(new[] { "click DoorManager LoadLevel " + level, "click DoorManager LoadLevel 88", "wait 0.5" }).ToArray();
+    public static string[] ToLevel(int level, params string[] then) =>
+        ToMap.Concat(new[] { "click DoorManager LoadLevel " + level, "click DoorManager LoadLevel 88", "wait 0.5" }).Concat(then).ToArray();
 
-    // prefs: "key=value key=value"; the game's statics start anew, as in a new process.
+    // scene: its name, and other options if any; prefs: "key=value key=value". The game's statics start anew.
     public static string Play(string scene, string prefs, params string[] commands)
     {
         for (int i = 0; i < Globals.Length; i++) Globals[i].SetValue(null, Copy(Defaults[i]));
         string file = Path.GetTempFileName();
         File.WriteAllText(file, prefs.Replace(' ', '\n'));
         var output = new StringWriter();
-        Program.Run(new[] { "--scene", scene, "--prefs", file, "--seed", "1" }, new StringReader(string.Join("\n", commands)), output);
+        string args = "--scene " + scene + (scene.Contains("--seed") ? "" : " --seed 1") + " --prefs " + file;
+        Program.Run(args.Split(' '), new StringReader(string.Join("\n", commands)), output);
         Prefs = "\n" + File.ReadAllText(file);
         File.Delete(file);
         Assert.DoesNotContain("Exception", output.ToString());

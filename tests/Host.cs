@@ -17,6 +17,11 @@ static class Host
 
     static object Copy(object value) => value is Array array ? array.Clone() : value;
 
+    // Clears a wave of one-sign enemies: one stroke of each sign, then the wait for the next wave.
+    public static readonly string[] Wave = { V, "wait 0.5", Z, "wait 0.5", Minus, "wait 0.5", I, "wait 1.5" };
+
+    public static string[] Repeat(int times, string[] commands) => Enumerable.Repeat(commands, times).SelectMany(c => c).ToArray();
+
     public static string[] ToLevel(int level, params string[] then) =>
         ToMap.Concat(new[] { "click DoorManager LoadLevel " + level, "click DoorManager LoadLevel 88", "wait 0.5" }).Concat(then).ToArray();
 

@@ -125,7 +125,11 @@ public static class Program
                 case Text text: parts.Add("text=\"" + text.text + "\""); break;
                 case Slider slider: parts.Add("slider=" + F(slider.value) + "/" + F(slider.maxValue)); break;
                 case Image image: parts.Add("image=" + Art(image.sprite) + Tint(image.color)); break;
-                case SpriteRenderer sprite: parts.Add(sprite.enabled ? "sprite=" + Art(sprite.sprite) + Tint(sprite.color) : "sprite hidden"); break;
+                case SpriteRenderer sprite:
+                    parts.Add(sprite.enabled ? "sprite=" + Art(sprite.sprite) + Tint(sprite.color) : "sprite hidden");
+                    if (sprite.sortingOrder != 0) parts.Add("order=" + sprite.sortingOrder);
+                    if (sprite.flipX) parts.Add("flipped");
+                    break;
                 case LineRenderer line: parts.Add("line=" + line.numPositions + " points " + line.startColor); break;
                 case Button button: parts.Add("interactable=" + button.interactable); break;
                 case Animator animator: parts.Add("anim=" + (animator.state ?? "none") + (animator.enabled ? "" : " (off)")); break;

@@ -58,6 +58,8 @@ public class GameTests
         string output = Play("MainMenu", "FirstPlay=1", ToLevel(0, "wait 13.5", "show", "wait 2", "show", "key S", "wait 2", "show"));
         Assert.Contains("slider=8/10", Shown(Show(output, 0), "HealthTitle"));
         Assert.Contains("Slash(Clone)", Show(output, 0));
+        Assert.Matches("Enemy0\\(Clone\\) \\(-1.* order=-5 audio", Show(output, 0));
+        Assert.Matches("Enemy0\\(Clone\\) \\(1.* order=-5 flipped audio", Show(output, 0));
         Assert.Contains("slider=6/10", Shown(Show(output, 1), "HealthTitle"));
         Assert.NotNull(Shown(Show(output), "Shield"));
         Assert.Contains("slider=6/10", Shown(Show(output), "HealthTitle"));

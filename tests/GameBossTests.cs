@@ -24,7 +24,7 @@ public class GameBossTests
         Assert.Equal(150, GlobalData.Coin);
         Assert.Equal(new[] { 2, 1 }, GlobalData.OpenedLevel[..2]);
         Assert.Equal(("150", "2", "1"), (Pref("Coin"), Pref("Level0"), Pref("Level1")));
-        Assert.EndsWith("Scene loaded: SelectLevel", output.Trim().Split('\n').Last(l => l.StartsWith("Scene loaded")));
+        Assert.Equal("SelectLevel", LastScene(output));
     }
 
     [Fact]

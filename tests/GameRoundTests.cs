@@ -72,8 +72,8 @@ public class GameRoundTests
         Assert.Equal(("40", "16", "11", "0"), (Pref("Coin"), Pref("Level"), Pref("UpLevelExp"), Pref("CurrentExp")));
         Assert.Equal(("1", "0"), (Pref("Level0"), Pref("Level1")));
         Assert.False(GlobalData.ActiveSkills[0]);
-        Assert.EndsWith("Scene loaded: MainMenu", output.Substring(0, output.LastIndexOf("Scene loaded: MainMenu") + 22));
-        Assert.True(output.LastIndexOf("Scene loaded: MainMenu") > output.IndexOf("Scene loaded: Game"));
+        Assert.Contains("Scene loaded: Game", output);
+        Assert.Equal("MainMenu", LastScene(output));
     }
 
     [Theory]
@@ -85,7 +85,7 @@ public class GameRoundTests
         string[] toGame = mode == "PlayZen" ? new[] { "click Main_Manager Buttons PlayZen", "wait 0.5" } : ToLevel(0);
         string output = Play("MainMenu", "FirstPlay=1 Level=15", toGame.Concat(new[] { "click Win_Window SetActive true", "show", "click GameManager Buttons " + button, "wait 0.5" }).ToArray());
         Assert.Contains("image=" + sprite, Shown(Show(output), "NextButton"));
-        Assert.EndsWith("Scene loaded: " + scene, output.Substring(0, output.LastIndexOf("Scene loaded: ") + 14 + scene.Length));
+        Assert.Equal(scene, LastScene(output));
         Assert.True(output.LastIndexOf("Scene loaded: ") > output.IndexOf("== "));
     }
 

@@ -53,5 +53,8 @@ static class Host
     public static string Shown(string show, string name) =>
         show.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith(name + " ("));
 
+    // The scene that the run loaded last.
+    public static string LastScene(string output) => output.Split("Scene loaded: ").Last().Split('\n')[0].Trim();
+
     public static int Count(string text, string part) => text.Split(part).Length - 1;
 }

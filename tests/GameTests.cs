@@ -82,12 +82,13 @@ public class GameTests
     [Fact]
     public void Player_WearsItsItemsFacesThePointerAndSwingsItsArm()
     {
-        string output = Play("MainMenu", "FirstPlay=1 CurrentHand=2 CurrentPen=3", ToLevel(0, "draw 3,3", "show", "wait 3", "show", "click PlayerManager Hit", "show"));
+        string output = Play("MainMenu", "FirstPlay=1 CurrentHand=2 CurrentPen=3", ToLevel(0, "draw 3,3", "show", "wait 3", "show", "click PlayerManager Hit", "show", "draw 3,1", "click PlayerManager Hit", "show"));
         Assert.Contains("sprite=HatSprite2", Shown(Show(output, 0), "Hat"));
         Assert.Contains("sprite=PenSprite3", Shown(Show(output, 0), "Pen"));
         Assert.Contains("rot=", Shown(Show(output, 0), "RightHand"));
         Assert.DoesNotContain("rot=", Shown(Show(output, 1), "RightHand"));
-        Assert.Matches("rot=-[34][0-9]", Shown(Show(output), "RightHand"));
+        Assert.Matches("rot=-[34][0-9]", Shown(Show(output, 2), "RightHand"));
+        Assert.Contains("rot=-29", Shown(Show(output), "RightHand"));
         Assert.Equal(-0.4f, GameObject.FindWithTag("Player").transform.localScale.x);
     }
 

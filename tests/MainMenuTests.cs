@@ -71,6 +71,18 @@ public class MainMenuTests
     }
 
     [Fact]
+    public void Shop_OwnedFirstHatAndPenLeaveTheOtherPanelsRefreshed()
+    {
+        string output = Play("MainMenu", "Level=23 Coin=1000 Hat1=1 Pen1=1", "click Shop_Window SetActive true", "show",
+            "click ShopManager Buttons Magic_button", "show");
+        Assert.NotNull(Shown(Show(output, 0), "PanelPriceHatNoMoney2"));
+        Assert.NotNull(Shown(Show(output, 0), "PanelPriceHatLockLevel3"));
+        Assert.Contains("image=Equip0", Shown(Show(output), "PanelPricePen1"));
+        Assert.NotNull(Shown(Show(output), "PanelPricePenNoMoney2"));
+        Assert.NotNull(Shown(Show(output), "PanelPricePenLockLevel3"));
+    }
+
+    [Fact]
     public void SkillsWindow_UnlocksSkillsByLevelAndShowsExp()
     {
         string output = Play("MainMenu", "Level=27 CurrentExp=4 UpLevelExp=30", "click Skill_Window SetActive true", "show");
@@ -96,7 +108,7 @@ public class MainMenuTests
     [Fact]
     public void RewardedVideo_PaysOnceAndTheWindowTapPaysAgain()
     {
-        string output = Play("MainMenu", "Coin=100", "key V", "key V", "show", "draw 0,0", "wait 0.5", "show", "wait 0.6", "show");
+        string output = Play("MainMenu", "Coin=100", "key V", "key V", "show", "draw 0,0", "draw 0,0", "wait 0.5", "show", "wait 0.6", "show");
         Assert.Contains("text=\"550\"", Shown(Show(output, 0), "MoneyTitle"));
         Assert.Contains("anim=Close_WindowVideoADS", Shown(Show(output, 1), "WindowsVideoAds"));
         Assert.Null(Shown(Show(output, 2), "WindowsVideoAds"));

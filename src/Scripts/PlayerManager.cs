@@ -102,6 +102,6 @@ public class PlayerManager : MonoBehaviour {
     }
     public void Hit()
     {
-        RightHand.transform.rotation = Quaternion.Euler(RightHand.transform.rotation.x, RightHand.transform.rotation.y, RightHand.transform.rotation.z - - (myTransform.localScale.x * 100));
+        RightHand.transform.rotation = Quaternion.Euler(RightHand.transform.rotation.eulerAngles.x, RightHand.transform.rotation.eulerAngles.y, RightHand.transform.rotation.eulerAngles.z - - (myTransform.localScale.x * 100));
     }
 }

@@ -91,6 +91,14 @@ namespace UnityEngine
             return Multiply(Multiply(qy, qx), qz);
         }
 
+        // The angles that Euler takes back, each in [0, 360).
+        public Vector3 eulerAngles => new Vector3(
+            Degrees(Math.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1))),
+            Degrees(Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y))),
+            Degrees(Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z))));
+
+        static float Degrees(double radians) => (float)((radians * 180 / Math.PI % 360 + 360) % 360);
+
         internal static Quaternion Multiply(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,

@@ -204,7 +204,6 @@ public class ShopManager : MonoBehaviour
             PanelPriceHat[1].SetActive(true);
             PanelPriceHatNoMoney[0].SetActive(false);
             PanelPriceHatLockLevel[0].SetActive(false);
-            return;
         } else if (GlobalData.Level < 10)
         {
             PanelPriceHat[1].SetActive(false);
@@ -233,7 +232,6 @@ public class ShopManager : MonoBehaviour
             PanelPriceHat[2].SetActive(true);
             PanelPriceHatNoMoney[1].SetActive(false);
             PanelPriceHatLockLevel[1].SetActive(false);
-            return;
         }
         else if(GlobalData.Level < 20)
         {
@@ -263,7 +261,6 @@ public class ShopManager : MonoBehaviour
             PanelPriceHat[3].SetActive(true);
             PanelPriceHatNoMoney[2].SetActive(false);
             PanelPriceHatLockLevel[2].SetActive(false);
-            return;
         } else if (GlobalData.Level < 30)
         {
             PanelPriceHat[3].SetActive(false);
@@ -292,12 +289,8 @@ public class ShopManager : MonoBehaviour
             PanelPricePenNoMoney[0].SetActive(false);
             PanelPricePenLockLevel[0].SetActive(true);
         }
-        else if (GlobalData.Level >= 13 && GlobalData.Coin < pricePen[1])
+        else if (GlobalData.Level >= 13 && GlobalData.Coin < pricePen[1] && GlobalData.Pen[1] == 0)
         {
-            if (GlobalData.Pen[1] >= 1)
-            {
-                return;
-            }
             PanelPricePen[1].SetActive(false);
             PanelPricePenNoMoney[0].SetActive(true);
             PanelPricePenLockLevel[0].SetActive(false);
@@ -316,12 +309,8 @@ public class ShopManager : MonoBehaviour
             PanelPricePenNoMoney[1].SetActive(false);
             PanelPricePenLockLevel[1].SetActive(true);
         }
-        else if (GlobalData.Level >= 23 && GlobalData.Coin < pricePen[2])
+        else if (GlobalData.Level >= 23 && GlobalData.Coin < pricePen[2] && GlobalData.Pen[2] == 0)
         {
-            if (GlobalData.Pen[2] >= 1)
-            {
-                return;
-            }
             PanelPricePen[2].SetActive(false);
             PanelPricePenNoMoney[1].SetActive(true);
             PanelPricePenLockLevel[1].SetActive(false);
@@ -339,12 +328,8 @@ public class ShopManager : MonoBehaviour
             PanelPricePenNoMoney[2].SetActive(false);
             PanelPricePenLockLevel[2].SetActive(true);
         }
-        else if (GlobalData.Level >= 33 && GlobalData.Coin < pricePen[3])
+        else if (GlobalData.Level >= 33 && GlobalData.Coin < pricePen[3] && GlobalData.Pen[3] == 0)
         {
-            if (GlobalData.Pen[3] >= 1)
-            {
-                return;
-            }
             PanelPricePen[3].SetActive(false);
             PanelPricePenNoMoney[2].SetActive(true);
             PanelPricePenLockLevel[2].SetActive(false);

@@ -26,7 +26,7 @@ public class VideoADS_Button : MonoBehaviour
                 gameObject.SetActive(false);
             }
         }
-        if (Input.GetMouseButtonDown(0))
+        if (Input.GetMouseButtonDown(0) && !close)
         {
             RewardADS();
         }

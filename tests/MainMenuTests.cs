@@ -106,12 +106,13 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void RewardedVideo_PaysOnceAndTheWindowTapPaysAgain()
+    public void RewardedVideo_PaysOnceAndTheWindowTapPaysOnceMoreAndRefreshesTheShop()
     {
-        string output = Play("MainMenu", "Coin=100", "key V", "key V", "show", "draw 0,0", "draw 0,0", "wait 0.5", "show", "wait 0.6", "show");
+        string output = Play("MainMenu", "Coin=100 Level=10", "click Shop_Window SetActive true", "key V", "key V", "show", "draw 0,0", "draw 0,0", "wait 0.5", "show", "wait 0.6", "show");
         Assert.Contains("text=\"550\"", Shown(Show(output, 0), "MoneyTitle"));
         Assert.Contains("anim=Close_WindowVideoADS", Shown(Show(output, 1), "WindowsVideoAds"));
         Assert.Null(Shown(Show(output, 2), "WindowsVideoAds"));
+        Assert.NotNull(Shown(Show(output, 2), "PanelPriceHat1"));
         Assert.Equal("1000", Pref("Coin"));
     }
 

@@ -219,7 +219,7 @@ public class ShopManager : MonoBehaviour
             PanelPriceHat[1].SetActive(false);
             PanelPriceHatNoMoney[0].SetActive(true);
             PanelPriceHatLockLevel[0].SetActive(false); 
-        } else if(GlobalData.Level >= 10 && GlobalData.Coin > priceHad[1])
+        } else if(GlobalData.Level >= 10 && GlobalData.Coin >= priceHad[1])
         {
             PanelPriceHat[1].SetActive(true);
             PanelPriceHatNoMoney[0].SetActive(false);
@@ -248,7 +248,7 @@ public class ShopManager : MonoBehaviour
             PanelPriceHat[2].SetActive(false);
             PanelPriceHatNoMoney[1].SetActive(true);
             PanelPriceHatLockLevel[1].SetActive(false);
-        } else if(GlobalData.Level >= 20 && GlobalData.Coin > priceHad[2])
+        } else if(GlobalData.Level >= 20 && GlobalData.Coin >= priceHad[2])
         {
             PanelPriceHat[2].SetActive(true);
             PanelPriceHatNoMoney[1].SetActive(false);
@@ -276,7 +276,7 @@ public class ShopManager : MonoBehaviour
             PanelPriceHat[3].SetActive(false);
             PanelPriceHatNoMoney[2].SetActive(true);
             PanelPriceHatLockLevel[2].SetActive(false);
-        }else if(GlobalData.Level >= 30 && GlobalData.Coin > priceHad[3])
+        }else if(GlobalData.Level >= 30 && GlobalData.Coin >= priceHad[3])
         {
             PanelPriceHat[3].SetActive(true);
             PanelPriceHatNoMoney[2].SetActive(false);
@@ -295,7 +295,7 @@ public class ShopManager : MonoBehaviour
             PanelPricePenNoMoney[0].SetActive(true);
             PanelPricePenLockLevel[0].SetActive(false);
         }
-        else if (GlobalData.Level >= 13 && GlobalData.Coin > pricePen[1])
+        else if (GlobalData.Level >= 13 && GlobalData.Coin >= pricePen[1])
         {
             PanelPricePen[1].SetActive(true);
             PanelPricePenNoMoney[0].SetActive(false);
@@ -315,7 +315,7 @@ public class ShopManager : MonoBehaviour
             PanelPricePenNoMoney[1].SetActive(true);
             PanelPricePenLockLevel[1].SetActive(false);
         }
-        else if (GlobalData.Level >= 23 && GlobalData.Coin > pricePen[2])
+        else if (GlobalData.Level >= 23 && GlobalData.Coin >= pricePen[2])
         {
             PanelPricePen[2].SetActive(true);
             PanelPricePenNoMoney[1].SetActive(false);
@@ -334,7 +334,7 @@ public class ShopManager : MonoBehaviour
             PanelPricePenNoMoney[2].SetActive(true);
             PanelPricePenLockLevel[2].SetActive(false);
         }
-        else if (GlobalData.Level >= 33 && GlobalData.Coin > pricePen[3])
+        else if (GlobalData.Level >= 33 && GlobalData.Coin >= pricePen[3])
         {
             PanelPricePen[3].SetActive(true);
             PanelPricePenNoMoney[2].SetActive(false);

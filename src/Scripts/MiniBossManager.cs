@@ -118,8 +118,8 @@ public class MiniBossManager : MonoBehaviour {
             gm.PlayerWin();
             for (int i = 0; i < 5; i++)
             {
-                Instantiate(DropCoin, transform.transform.position, Quaternion.identity);
-                Instantiate(DropExp, transform.transform.position, Quaternion.identity);
+                Instantiate(DropCoin, transform.position, Quaternion.identity);
+                Instantiate(DropExp, transform.position, Quaternion.identity);
             }
             Destroy(gameObject);
         }

@@ -46,8 +46,7 @@ public class SkillManager : MonoBehaviour
             {
                 return;
             }
-            int Skill = GlobalData.Skills[i];
-            if (Skill == 0)
+            if (GlobalData.Skills[i] == 0)
             {
                 GlobalData.Skills[i] = 1;
                 PlayerPrefs.SetInt("Skills" + i, GlobalData.Skills[i]);

@@ -52,9 +52,7 @@ public class BuySkillManager : MonoBehaviour
             if (GlobalData.Level < 40) return;
         }
 
-        int i = GlobalData.Skills[_type];
-
-        if (i == 1)
+        if (GlobalData.Skills[_type] == 1)
         {
             if (GlobalData.ActiveSkills[_type]) return;
 
@@ -92,9 +90,7 @@ public class BuySkillManager : MonoBehaviour
                 if (GlobalData.Level < 40) return;
             }
 
-            int value = GlobalData.Skills[i];
-
-            if (value == 0)
+            if (GlobalData.Skills[i] == 0)
             {
                 GlobalData.Skills[i] = 1;
 

@@ -78,9 +78,7 @@ public class DoorManager : MonoBehaviour
                     Doors[i].GetComponent<Image>().sprite = OpenedDoor[i];
                     Doors[i].transform.GetChild(0).gameObject.SetActive(false);
 
-                    int _i = 0;
-
-                    _i = Random.Range(0, 15);
+                    int _i = Random.Range(0, 15);
 
                     if (_i == 10)
                     {

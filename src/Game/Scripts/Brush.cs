@@ -16,9 +16,9 @@ public class Brush : MonoBehaviour
     private GameObject obj;
     private Camera mainCam;
     private Chain_Points _cPoints;
-    private int a;
+    private int _stillPoint;
     private float TimerDraw;
-    private int ip;
+    private int _lineIndex;
     private float TimeColor;
     private int _number;
     private bool[] dir = new bool[4];
@@ -133,17 +133,17 @@ public class Brush : MonoBehaviour
         {
             if (speedMouse() == Vector2.zero)
             {
-                if (a == 0)
+                if (_stillPoint == 0)
                 {
                     Transform newObj = new GameObject().transform;
                     newObj.position = mainCam.ScreenToWorldPoint(Input.mousePosition);
-                    a = 1;
+                    _stillPoint = 1;
                 }
             }
             else
             {
                 Debug.Log("no zero");
-                a = 0;
+                _stillPoint = 0;
             }
         }
         else if (Input.GetMouseButtonUp(0))
@@ -182,19 +182,19 @@ public class Brush : MonoBehaviour
 
                 if (_speed == Vector3.zero) return;
 
-                ip++;
-                if (ip > 1)
+                _lineIndex++;
+                if (_lineIndex > 1)
                 {
-                    _primitiveBrush.numPositions = ip + 1;
+                    _primitiveBrush.numPositions = _lineIndex + 1;
                 }
 
-                _primitiveBrush.SetPosition(ip, _vPos);
+                _primitiveBrush.SetPosition(_lineIndex, _vPos);
             }
         }
         else if (Input.GetMouseButtonUp(0))
         {
             _primitiveBrush = null;
-            ip = 0;
+            _lineIndex = 0;
         }                  
     }
     private int RandomNumber(int _min, int _max, float _delay)

@@ -78,9 +78,9 @@ public class DoorManager : MonoBehaviour
                     Doors[i].GetComponent<Image>().sprite = OpenedDoor[i];
                     Doors[i].transform.GetChild(0).gameObject.SetActive(false);
 
-                    int _i = Random.Range(0, 15);
+                    int _videoChance = Random.Range(0, 15);
 
-                    if (_i == 10)
+                    if (_videoChance == 10)
                     {
                         VideoHandButton.transform.SetParent(Doors[i].transform);
 

@@ -15,7 +15,6 @@ public class Learning : MonoBehaviour {
     public void CloseLearning()
     {
         GlobalData.FirstPlay = 1;
-        GlobalData.FirstPlay = 1;
 
         PlayerPrefs.SetInt("FirstPlay", GlobalData.FirstPlay);
         LearningPanel.SetActive(false);
